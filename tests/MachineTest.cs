@@ -19,6 +19,7 @@ namespace VSM.Tests
     public abstract class MachineTest
     {
         protected const string VsmKey = @"SOFTWARE\Sony Corporation\VSM";
+        protected const string RicohKey = @"SOFTWARE\Sony Corporation\Peripheral Device & Storage Media Restriction Setting Utility";
         protected static readonly string Root = Path.Combine(Path.GetTempPath(), "vsm-tests-" + Process.GetCurrentProcess().Id);
         private static readonly string Tools = Path.Combine(Root, "tools");
 

@@ -5,7 +5,6 @@ namespace VSM.Tests
 {
     public class RicohModleTests : MachineTest
     {
-        private const string RicohKey = @"SOFTWARE\Sony Corporation\Peripheral Device & Storage Media Restriction Setting Utility";
         private const string PolicyKey = @"SYSTEM\CurrentControlSet\Control\StorageDevicePolicies";
 
         [Fact]

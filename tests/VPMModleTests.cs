@@ -7,7 +7,6 @@ namespace VSM.Tests
     public class VPMModleTests : MachineTest
     {
         private const string PowerKey = @"SOFTWARE\Sony Corporation\SonyPowerCfg";
-        private const string RicohKey = @"SOFTWARE\Sony Corporation\Peripheral Device & Storage Media Restriction Setting Utility";
         private const string TouchPadKey = @"SOFTWARE\Sony Corporation\PELVOVAN Control Center\PointingDevice";
         private const string LidOpenKey = @"SOFTWARE\Sony Corporation\PELVOVAN Control Center\LidOpen";
         private int iSpInfo, iMS, iSD, iPC, iILink;
