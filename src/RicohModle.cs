@@ -157,6 +157,8 @@ namespace Sony.PELVOVAN.Utility.VSM
                 ps.StartInfo.UseShellExecute = true;
                 ps.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
                 ps.Start();
+                // Releases this object's handle; the started tool keeps running.
+                ps.Dispose();
             }
             else
             {

@@ -886,8 +886,9 @@ namespace Sony.PELVOVAN.Utility.VSM
                             }
                             else
                             {
-                                // This early return skips the Close below, so the registry key is
-                                // left open on this path.
+                                // This early return skips the Close below, so the key is closed
+                                // here.
+                                tempkey.Close();
                                 return tmpStr;
                             }
                         }

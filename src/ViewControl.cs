@@ -81,6 +81,9 @@ namespace Sony.PELVOVAN.Utility.VSM
             // will throw.
             if (index >= 0)
             {
+                // The label's own font from an earlier call, disposed once replaced below. The
+                // list view's font, which a label shows before it has its own, stays.
+                Font oldFont = this.labelList[index].Font;
 
                 // Not-applicable, unusable, unset and "do nothing" texts all get the gray marker
                 // in regular weight.
@@ -117,6 +120,10 @@ namespace Sony.PELVOVAN.Utility.VSM
                 // The four leading spaces keep the text clear of the 14-pixel marker that OnPaint
                 // draws at the left. IsUninstall trims them back off before comparing.
                 this.labelList[index].Text = "    " + content;
+                if (oldFont != this.listViewCortrol.Font)
+                {
+                    oldFont.Dispose();
+                }
             }
 		}
    		/// <summary>
@@ -198,11 +205,11 @@ namespace Sony.PELVOVAN.Utility.VSM
                temp.Append(text.Substring(0,i));
                temp.Append("...");
                str=temp.ToString();
-               // The width tested here is from the previous pass, so the loop can stop one step
-               // after the first fitting candidate.
+               // Each candidate is measured before the test, so the loop stops at the first
+               // candidate that fits.
+               size=g.MeasureString(str,font);
                if(temp.Length<=8 || size.Width<this.Width)
                    break;
-               size=g.MeasureString(str,font);
            }
 
             // When the text is one character or empty the loop never runs, and an empty string is
@@ -244,6 +251,8 @@ namespace Sony.PELVOVAN.Utility.VSM
 			// ListView or the cast throws.
 			this.m_tipPanel.Location = this.m_parentForm.PointToClient(((ListView)obj).PointToScreen(new System.Drawing.Point(e.X,e.Y+15)));
 			this.m_tipPanel.Visible = true;
+			// Start alone does not reset a running timer, so it is stopped first.
+			this.m_timerOut.Stop();
 			this.m_timerOut.Start();
 		}
 		public void ClearTip()
