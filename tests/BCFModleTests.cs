@@ -7,16 +7,8 @@ namespace VSM.Tests
     {
         private const string BcfKey = @"SOFTWARE\Sony Corporation\Battery Care Function";
 
-        [Fact]
-        public void StatusShowsTheChargeLimit()
-        {
-            Support("BCFSupported");
-            Set(BcfKey, "AppName", Tool("bcf"));
-            Set(BcfKey, "SetData", 0x21);
-            Assert.Equal(StringTable.BCF_STATUS50, new BCFModle().GetBatteryBCFStatus());
-        }
-
         [Theory]
+        [InlineData(0x21, "Charge up to 50%")]
         [InlineData(0x40, "Not in effect")]
         [InlineData(0x91, "Charge up to 80%")]
         [InlineData(0xA1, "Charge up to 50%")]
