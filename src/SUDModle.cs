@@ -29,8 +29,8 @@ namespace Sony.PELVOVAN.Utility.VSM
 			// LABLE_NO_EFFECT, and an unsupported model keeps LABLE_UNINSTALL without calling the
 			// BIOS.
 			string powerOnPswStatus = StringTable.LABLE_UNINSTALL;
-			string effect = StringTable.LABLE_NO_EFFECT;
-			string noEffect = StringTable.LABLE_EFFECT;
+			string noEffect = StringTable.LABLE_NO_EFFECT;
+			string effect = StringTable.LABLE_EFFECT;
 			
 			if(judgemodle.PowerOnPswSupported)
 			{
@@ -38,11 +38,11 @@ namespace Sony.PELVOVAN.Utility.VSM
 				int result = SUDModle.CallBios(1);
 				if(result == 1)
 				{
-					powerOnPswStatus = noEffect;
+					powerOnPswStatus = effect;
 				} 
 				else 
 				{
-				    powerOnPswStatus = effect;	
+				    powerOnPswStatus = noEffect;	
 				}									
 			}
 			return powerOnPswStatus;
@@ -60,19 +60,19 @@ namespace Sony.PELVOVAN.Utility.VSM
 		public string GetHDDPswStatus()
 		{
 			string hddPswStatus = StringTable.LABLE_UNINSTALL;
-			string effect = StringTable.LABLE_NO_EFFECT;
-			string noEffect = StringTable.LABLE_EFFECT;
+			string noEffect = StringTable.LABLE_NO_EFFECT;
+			string effect = StringTable.LABLE_EFFECT;
 			
 			if(judgemodle.HDDPswSupported)
 			{
 				int result = SUDModle.CallBios(0);
 				if(result == 1)
 				{
-					hddPswStatus = noEffect;
+					hddPswStatus = effect;
 				} 
 				else 
 				{
-				    hddPswStatus = effect;	
+				    hddPswStatus = noEffect;	
 				}	
 			}	
 			
@@ -82,8 +82,8 @@ namespace Sony.PELVOVAN.Utility.VSM
 		public string GetHDDPswStatusAsama(int hddID)
 		{
 			string hddPswStatus = StringTable.LABLE_UNINSTALL;
-			string effect = StringTable.LABLE_NO_EFFECT;
-			string noEffect = StringTable.LABLE_EFFECT;
+			string noEffect = StringTable.LABLE_NO_EFFECT;
+			string effect = StringTable.LABLE_EFFECT;
 
 			// This flag is an int, so any nonzero value enables the per-drive query.
 			if (judgemodle.HddPswSupportedAsama != 0)
@@ -93,11 +93,11 @@ namespace Sony.PELVOVAN.Utility.VSM
 				int result = SUDModle.HDDPswValueAsama(hddID);
 				if(result == 1)
 				{
-					hddPswStatus = noEffect;
+					hddPswStatus = effect;
 				} 
 				else 
 				{
-					hddPswStatus = effect;	
+					hddPswStatus = noEffect;	
 				}	
 			}
 
@@ -114,19 +114,19 @@ namespace Sony.PELVOVAN.Utility.VSM
 		public string GetTPMStatus()
 		{
 			string tpmStatus = StringTable.LABLE_UNINSTALL;
-			string effect = StringTable.LABLE_NO_EFFECT;
-			string noEffect = StringTable.LABLE_EFFECT;
+			string noEffect = StringTable.LABLE_NO_EFFECT;
+			string effect = StringTable.LABLE_EFFECT;
 			
 			if(judgemodle.TPMSupported)
 			{
 				int result = SUDModle.CallBios(2);
 				if(result == 1)
 				{
-					tpmStatus = noEffect;
+					tpmStatus = effect;
 				} 
 				else 
 				{
-				    tpmStatus = effect;	
+				    tpmStatus = noEffect;	
 				}	
 			}	
 			
