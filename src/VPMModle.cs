@@ -238,11 +238,11 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// </summary>
 		public void SetiLinkStatus()
 		{  
-			string tempStr = StringTable.LABLE_EFFECT;
-			string strTemp = ricohModle.GetiLinkForbidedStatus(); 
+			string effect = StringTable.LABLE_EFFECT;
+			string forbidStatus = ricohModle.GetiLinkForbidedStatus(); 
 			// When the forbid setting reports active, the vendor tool is opened. In every other
 			// case Power Options is opened.
-			if( strTemp == tempStr)
+			if( forbidStatus == effect)
 			{
 				ricohModle.ShellRicoh();
 			}
@@ -259,9 +259,9 @@ namespace Sony.PELVOVAN.Utility.VSM
 		{
 			// Starts as not-installed and stays that way unless CD is supported and SPMgr.exe
 			// exists. After that, 1 means usable and any other result means not usable.
-			string tmpStr1 = StringTable.LABLE_UNINSTALL;
-			string tmpStr2 = StringTable.LABLE_USABLE;
-			string tmpStr3 = StringTable.LABLE_NO_USABLE;
+			string cdStatus = StringTable.LABLE_UNINSTALL;
+			string usable = StringTable.LABLE_USABLE;
+			string notUsable = StringTable.LABLE_NO_USABLE;
 			if(judgemodle.CDSupported == true)
 			{
 				GetVPMInstallPath();
@@ -271,17 +271,17 @@ namespace Sony.PELVOVAN.Utility.VSM
 
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            cdStatus = usable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr3;
+                            cdStatus = notUsable;
                         }
                    
                 }
 
 			}
-			return tmpStr1;
+			return cdStatus;
 		}
         /// <summary>
         /// Get Current CD Status(Wasabi-SR environment)
@@ -289,9 +289,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns> uninstall,USABLE and NOUSABLE </returns>
         public string GetCDDriverStatusWasabiSR()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string cdStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.CDSupported == true)
             {
                 GetVPMInstallPath();
@@ -301,17 +301,17 @@ namespace Sony.PELVOVAN.Utility.VSM
 
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        cdStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        cdStatus = notUsable;
                     }
 
                 }
 
             }
-            return tmpStr1;
+            return cdStatus;
         }
 
         /// <summary>
@@ -320,18 +320,18 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetILinkStatus(ref int iSpInfo, ref int iMS, ref int iSD, ref int iPC, ref int iILink)
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
-            string tmpStr4 = StringTable.LABLE_PART_USABLE;
-            string tmpStr5 = StringTable.LABLE_NO_EFFECT;
+            string iLinkStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
+            string partlyUsable = StringTable.LABLE_PART_USABLE;
+            string noEffect = StringTable.LABLE_NO_EFFECT;
             if (judgemodle.ILinkSupported == true)
             {
-                string tmpStr = ricohModle.GetiLinkForbidedStatus();
+                string forbidStatus = ricohModle.GetiLinkForbidedStatus();
 
                 // A not-applicable forbid status and a not-installed one are handled the same way:
                 // the native check runs through SPMgr.
-                if (tmpStr == tmpStr5)
+                if (forbidStatus == noEffect)
                 {
                     GetVPMInstallPath();
                     if (System.IO.File.Exists(m_VPMInstallPath))
@@ -339,27 +339,27 @@ namespace Sony.PELVOVAN.Utility.VSM
                         int tmpFlag = VPMModle.CheckILink(ref iSpInfo, ref iMS, ref iSD, ref iPC, ref iILink);
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            iLinkStatus = usable;
                         }
                         else if (tmpFlag == 0)
                         {
-                            tmpStr1 = tmpStr3;
+                            iLinkStatus = notUsable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr4;
+                            iLinkStatus = partlyUsable;
                         }
                     }
                 }
-                else if (tmpStr == StringTable.LABLE_EFFECT)
+                else if (forbidStatus == StringTable.LABLE_EFFECT)
                 {
                     string tempRicohPath = ricohModle.GetRicohInstallPath();
                     if (System.IO.File.Exists(tempRicohPath))
                     {
-                        tmpStr1 = tmpStr3;
+                        iLinkStatus = notUsable;
                     }
                 }
-                else if (tmpStr == StringTable.LABLE_UNINSTALL)
+                else if (forbidStatus == StringTable.LABLE_UNINSTALL)
                 {
                     GetVPMInstallPath();
                     if (System.IO.File.Exists(m_VPMInstallPath))
@@ -367,22 +367,22 @@ namespace Sony.PELVOVAN.Utility.VSM
                         int tmpFlag = VPMModle.CheckILink(ref iSpInfo, ref iMS, ref iSD, ref iPC, ref iILink);
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            iLinkStatus = usable;
                         }
                         else if (tmpFlag == 0)
                         {
-                            tmpStr1 = tmpStr3;
+                            iLinkStatus = notUsable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr4;
+                            iLinkStatus = partlyUsable;
                         }
                     }
                 }
 
             }
 
-            return tmpStr1;
+            return iLinkStatus;
         }
         /// <summary>
         /// GetiLinkStatusAsama
@@ -390,16 +390,16 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetILinkStatusAsama(ref int iMS, ref int iSD, ref int iILink)
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
-            string tmpStr4 = StringTable.LABLE_PART_USABLE;
-            string tmpStr5 = StringTable.LABLE_NO_EFFECT;
+            string iLinkStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
+            string partlyUsable = StringTable.LABLE_PART_USABLE;
+            string noEffect = StringTable.LABLE_NO_EFFECT;
             if (judgemodle.ILinkSupported == true)
             {
-                string tmpStr = ricohModle.GetiLinkForbidedStatus();
+                string forbidStatus = ricohModle.GetiLinkForbidedStatus();
 
-                if (tmpStr == tmpStr5)
+                if (forbidStatus == noEffect)
                 {
                     GetVPMInstallPath();
                     if (System.IO.File.Exists(m_VPMInstallPath))
@@ -407,27 +407,27 @@ namespace Sony.PELVOVAN.Utility.VSM
                         int tmpFlag = VPMModle.CheckILinkAsama(ref iMS, ref iSD, ref iILink);
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            iLinkStatus = usable;
                         }
                         else if (tmpFlag == 0)
                         {
-                            tmpStr1 = tmpStr3;
+                            iLinkStatus = notUsable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr4;
+                            iLinkStatus = partlyUsable;
                         }
                     }
                 }
-                else if (tmpStr == StringTable.LABLE_EFFECT)
+                else if (forbidStatus == StringTable.LABLE_EFFECT)
                 {
                     string tempRicohPath = ricohModle.GetRicohInstallPath();
                     if (System.IO.File.Exists(tempRicohPath))
                     {
-                        tmpStr1 = tmpStr3;
+                        iLinkStatus = notUsable;
                     }
                 }
-                else if (tmpStr == StringTable.LABLE_UNINSTALL)
+                else if (forbidStatus == StringTable.LABLE_UNINSTALL)
                 {
                     GetVPMInstallPath();
                     if (System.IO.File.Exists(m_VPMInstallPath))
@@ -435,22 +435,22 @@ namespace Sony.PELVOVAN.Utility.VSM
                         int tmpFlag = VPMModle.CheckILinkAsama(ref iMS, ref iSD, ref iILink);
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            iLinkStatus = usable;
                         }
                         else if (tmpFlag == 0)
                         {
-                            tmpStr1 = tmpStr3;
+                            iLinkStatus = notUsable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr4;
+                            iLinkStatus = partlyUsable;
                         }
                     }
                 }
 
             }
 
-            return tmpStr1;
+            return iLinkStatus;
         }
 
         /// <summary>
@@ -459,9 +459,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetILinkStatusWasabiSR()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string iLinkStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.ILinkSupported == true)
             {
                     GetVPMInstallPath();
@@ -470,17 +470,17 @@ namespace Sony.PELVOVAN.Utility.VSM
                         int tmpFlag = VPMModle.CheckILinkWasabiSR();
                         if (tmpFlag == 1)
                         {
-                            tmpStr1 = tmpStr2;
+                            iLinkStatus = usable;
                         }
                         else
                         {
-                            tmpStr1 = tmpStr3;
+                            iLinkStatus = notUsable;
                         }
                     }
 
             }
 
-            return tmpStr1;
+            return iLinkStatus;
         }
 
         /// <summary>
@@ -489,9 +489,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetLANStatus()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string lanStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.LANSupported == true)
             {
                 GetVPMInstallPath();
@@ -500,15 +500,15 @@ namespace Sony.PELVOVAN.Utility.VSM
                     int tmpFlag = VPMModle.CheckLan();
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        lanStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        lanStatus = notUsable;
                     }
                 }
             }
-            return tmpStr1;
+            return lanStatus;
         }
 
         /// <summary>
@@ -517,9 +517,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetLANAsamaStatus()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string lanStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.LANSupported == true)
             {
                 GetVPMInstallPath();
@@ -528,15 +528,15 @@ namespace Sony.PELVOVAN.Utility.VSM
                     int tmpFlag = VPMModle.CheckLanAsama();
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        lanStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        lanStatus = notUsable;
                     }
                 }
             }
-            return tmpStr1;
+            return lanStatus;
         }
 
         /// <summary>
@@ -545,9 +545,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetLANWasabiSRStatus()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string lanStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.LANSupported == true)
             {
                 GetVPMInstallPath();
@@ -556,15 +556,15 @@ namespace Sony.PELVOVAN.Utility.VSM
                     int tmpFlag = VPMModle.CheckLanWasabiSR();
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        lanStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        lanStatus = notUsable;
                     }
                 }
             }
-            return tmpStr1;
+            return lanStatus;
         }
 
 
@@ -575,9 +575,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetTouchPadStatus()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string touchPadStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
             if (judgemodle.TouchPadSupported == true)
             {
                 GetTouchPadInstallPath();
@@ -586,15 +586,15 @@ namespace Sony.PELVOVAN.Utility.VSM
                     int tmpFlag = VPMModle.CheckTouchPad();
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        touchPadStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        touchPadStatus = notUsable;
                     }
                 }
             }
-            return tmpStr1;
+            return touchPadStatus;
         }
 
         /// <summary>
@@ -603,9 +603,9 @@ namespace Sony.PELVOVAN.Utility.VSM
         /// <returns></returns>
         public string GetModemStatus()
         {
-            string tmpStr1 = StringTable.LABLE_UNINSTALL;
-            string tmpStr2 = StringTable.LABLE_USABLE;
-            string tmpStr3 = StringTable.LABLE_NO_USABLE;
+            string modemStatus = StringTable.LABLE_UNINSTALL;
+            string usable = StringTable.LABLE_USABLE;
+            string notUsable = StringTable.LABLE_NO_USABLE;
 
             if (judgemodle.ModemSupported == true)
             {
@@ -616,16 +616,16 @@ namespace Sony.PELVOVAN.Utility.VSM
 
                     if (tmpFlag == 1)
                     {
-                        tmpStr1 = tmpStr2;
+                        modemStatus = usable;
                     }
                     else
                     {
-                        tmpStr1 = tmpStr3;
+                        modemStatus = notUsable;
                     }
                 }
             }
 
-            return tmpStr1;
+            return modemStatus;
         }
         /// <summary>
         /// GetMonitorCutTimeStatus
@@ -858,8 +858,8 @@ namespace Sony.PELVOVAN.Utility.VSM
 			string tmpStr2 = StringTable.LABLE_EFFECT;
             string tmpStr3 = StringTable.LABLE_NO_EFFECT;
             string tmpStrCloseKeep = StringTable.DO_NOT;
-            string tmpStrFetch = StringTable.DO_RETURN;
-			string tmpMeString = "";
+            string tmpStrResume = StringTable.DO_RETURN;
+			string lidOpenResume = "";
 
 			if(judgemodle.LdOpenSupported == true)
 			{
@@ -872,16 +872,16 @@ namespace Sony.PELVOVAN.Utility.VSM
 
                         if (tempkey != null)
                         {
-                            tmpMeString = tempkey.GetValue("LidOpenResume").ToString();
+                            lidOpenResume = tempkey.GetValue("LidOpenResume").ToString();
 
-                            if ("0" == tmpMeString.ToString())
+                            if ("0" == lidOpenResume.ToString())
                             {
                                 tmpStr = tmpStrCloseKeep;
 
                             }
-                            else if ("1" == tmpMeString.ToString())
+                            else if ("1" == lidOpenResume.ToString())
                             {
-                                tmpStr = tmpStrFetch;
+                                tmpStr = tmpStrResume;
 
                             }
                             else
@@ -942,12 +942,12 @@ namespace Sony.PELVOVAN.Utility.VSM
 			string tmpStrShutdown = StringTable.DO_SHUTDOWN;
 
 			tmpStr = StringTable.DO_NULL;
-			string tmpMeString = "";
+			string actionCode = "";
 			
 			VPMModle.GetLDCloseAction(hardwareInfo,5);
 			// The code is compared as its decimal string. "2" corresponds to the int 2.
-			tmpMeString = Convert.ToString(hardwareInfo[4]);
-			switch (tmpMeString)
+			actionCode = Convert.ToString(hardwareInfo[4]);
+			switch (actionCode)
 			{
 				case "0":
 					tmpStr = tmpStrCloseKeep;
