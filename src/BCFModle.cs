@@ -103,7 +103,7 @@ namespace Sony.PELVOVAN.Utility.VSM
                         {
                             // Convert.ToInt32 turns a missing SetData value (null) into 0, which
                             // shows as "no effect".
-                            lv_BCFSetData = (int)Convert.ToInt32(myKey.GetValue("SetData"));
+                            lv_BCFSetData = Convert.ToInt32(myKey.GetValue("SetData"));
 
                             // Any code not listed below leaves the "uninstall" label in place.
                             switch (lv_BCFSetData)

@@ -24,7 +24,6 @@ namespace Sony.PELVOVAN.Utility.VSM
 		public static string DO_STANDBY;
 		public static string DO_HIBERNATION;
 		public static string DO_SHUTDOWN;
-		public static string DO_WHAT;
 		public static string SECOND_STATUS;
 		public static string SECOND_STATUS_SINGULAR;
 		public static string HOUR_STATUS;

@@ -855,8 +855,6 @@ namespace Sony.PELVOVAN.Utility.VSM
 		{
             RegistryKey tempkey = null;
             string tmpStr = StringTable.LABLE_UNINSTALL;
-			string tmpStr2 = StringTable.LABLE_EFFECT;
-            string tmpStr3 = StringTable.LABLE_NO_EFFECT;
             string tmpStrCloseKeep = StringTable.DO_NOT;
             string tmpStrResume = StringTable.DO_RETURN;
 			string lidOpenResume = "";
@@ -874,12 +872,12 @@ namespace Sony.PELVOVAN.Utility.VSM
                         {
                             lidOpenResume = tempkey.GetValue("LidOpenResume").ToString();
 
-                            if ("0" == lidOpenResume.ToString())
+                            if ("0" == lidOpenResume)
                             {
                                 tmpStr = tmpStrCloseKeep;
 
                             }
-                            else if ("1" == lidOpenResume.ToString())
+                            else if ("1" == lidOpenResume)
                             {
                                 tmpStr = tmpStrResume;
 
@@ -973,7 +971,6 @@ namespace Sony.PELVOVAN.Utility.VSM
 		{
 			string tmpStr;
 			string tmpStrCloseKeep = StringTable.DO_NOT;
-			string tmpStrChoice = StringTable.DO_WHAT;
 			string tmpStrStandby = StringTable.DO_STANDBY;
 			string tmpStrHibernation = StringTable.DO_HIBERNATION;
 			string tmpStrShutdown = StringTable.DO_SHUTDOWN;
