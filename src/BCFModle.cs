@@ -84,7 +84,7 @@ namespace Sony.PELVOVAN.Utility.VSM
             RegistryKey myKey = null;
             int lv_BCFSetData =0;
 
-            string lable_uninstall = StringTable.LABLE_UNINSTALL;
+            string bcf_status = StringTable.LABLE_UNINSTALL;
             string lable_not = StringTable.LABLE_NO_EFFECT;
             string lable_50 = StringTable.BCF_STATUS50;
             string lable_80 = StringTable.BCF_STATUS80;
@@ -112,26 +112,26 @@ namespace Sony.PELVOVAN.Utility.VSM
                                 case 0x40:
                                 case 0x80:
                                 case 0xFF:
-                                    lable_uninstall = lable_not;
+                                    bcf_status = lable_not;
                                     break;
                                 case 0x11:
                                 case 0x51:
                                 case 0x91:
-                                    lable_uninstall = lable_80;
+                                    bcf_status = lable_80;
                                     break;
                                 case 0x21:
                                 case 0x61:
                                 case 0xA1:
-                                    lable_uninstall = lable_50;
+                                    bcf_status = lable_50;
                                     break;
                                 case 0x73:
-                                    lable_uninstall = lable_80;
+                                    bcf_status = lable_80;
                                     break;
                                 case 0xB3:
-                                    lable_uninstall = lable_50;
+                                    bcf_status = lable_50;
                                     break;
                                 case 0x33:
-                                    lable_uninstall=lable_100;
+                                    bcf_status = lable_100;
                                     break;
                                                                 
                             }
@@ -147,7 +147,7 @@ namespace Sony.PELVOVAN.Utility.VSM
                     }
                 }
             }
-            return lable_uninstall;
+            return bcf_status;
         }
     }
 }
