@@ -195,10 +195,10 @@ namespace Sony.PELVOVAN.Utility.VSM
                 // A text that already fits is returned unchanged.
                 return text;
             }
-            int width=text.Length;
+            int length=text.Length;
             string str = "";
             System.Text.StringBuilder temp = new System.Text.StringBuilder(64);   
-           for( int i=width-1;i>0;i--)
+           for( int i=length-1;i>0;i--)
            {
                
                temp.Remove(0,temp.Length);
