@@ -43,7 +43,7 @@ namespace Sony.PELVOVAN.Utility.VSM
 			{
 				this.labelList[i] = new LabelEx();
 				// Each label sits 19 pixels below the previous one, starting from an offset of 2,
-				// so the first label lands at 21 and the third at 59. The pre-increment makes the
+				// so the first label lands at 21 and the third at 59. The chained assignment makes the
 				// stored field carry the running position.
 				this.labelList[i].Top = this.top=this.top+19;
                 // Places each label 74 pixels in from the right edge of the list view as it is
