@@ -184,10 +184,10 @@ namespace Sony.PELVOVAN.Utility.VSM
         public void ShellPowerManager()
         {
             Process p = new Process();
-            string tem;
-            tem = System.Environment.SystemDirectory;
-            tem +="\\powercfg.cpl";
-            p.StartInfo.FileName = tem;
+            string cplPath;
+            cplPath = System.Environment.SystemDirectory;
+            cplPath +="\\powercfg.cpl";
+            p.StartInfo.FileName = cplPath;
             p.StartInfo.UseShellExecute = true;
             p.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
             p.Start();
