@@ -1,4 +1,6 @@
+using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Sony.PELVOVAN.Utility.VSM;
 using Xunit;
@@ -12,6 +14,11 @@ namespace VSM.Tests
         {
             Support("PowerOnPswSupported");
             Native("VNVS_CallBios_1", 1);
+            // GDI+ opens and closes an X connection of its own when it starts. Under Xvfb, a
+            // window's connection made right after that close now and then fails to open, so GDI+
+            // starts first and the server gets a moment.
+            using (new Bitmap(1, 1)) { }
+            Thread.Sleep(200);
             using (ViewerForm form = new ViewerForm())
             {
                 form.Show();
